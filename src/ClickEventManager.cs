@@ -18,6 +18,30 @@ public class ClickEventManager : MonoBehaviour {
 		onTimeclick = false;
 		
 		string[] skus = new string[] { "com.norvatec.chicagocitydriving.noads", "com.norvatec.chicagocitydriving.unlockallcars", "com.norvatec.chicagocitydriving.unlockalllevels"};
+		GoogleIAB.init(key);
+		IntegerInApps.Instance.allSkus = skus;
+	}
+	
+	void OnEnable () {
+		GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
+	}
+	
+	void OnDisable () {
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+	}
+	
+	// A tap dispatches the name of the GUI element under it, or null when it hits none
+	void Update () {
+		if(Input.GetMouseButtonUp(0)){
+			GUIElement clicked = Camera.main.GetComponent<GUILayer>().HitTest(Input.mousePosition);
+			CheckGUIClick(clicked != null ? clicked.name : null);
+		}
 	}
 	
 	
@@ -64,6 +88,7 @@ public class ClickEventManager : MonoBehaviour {
 			
 			if( purchase.productId == "com.norvatec.chicagocitydriving.noads" )
 			{
+				PlayerPrefs.SetString("NoAdsDone","true");
 				GameObject.Find("Btn_BuyNoAds").gameObject.SetActive(false);
 			}
 			
@@ -119,6 +144,7 @@ public class ClickEventManager : MonoBehaviour {
 				
 				if( purchase.productId == "com.norvatec.chicagocitydriving.noads" )
 				{
+					PlayerPrefs.SetString("NoAdsDone","true");
 				}
 				
 				

@@ -3,6 +3,7 @@ using UnityEngine;
 public class Crash : MonoBehaviour {
 	
 	bool explosionDamage;
+	bool parked;
 	void Awake (){
 		explosionDamage=false;
 	}
@@ -30,5 +31,15 @@ public class Crash : MonoBehaviour {
 		}
 
 
+	}
+
+	// Entering the parking spot wins the level once, unless the car has crashed
+	void OnTriggerEnter(Collider spot)
+	{
+		if (spot.gameObject.tag == "Finish" && !parked && !GameManager.gameManager.crashedCar)
+		{
+			parked = true;
+			GameManager.gameManager.LevelWin();
+		}
 	}
 }

@@ -225,6 +225,9 @@ void After()
 	// Mission time is saved before loading the win scene, because this object is destroyed by the
 	// load.
 	StaticVariables.levelTime = TimerControl.missionTimer;
+	// Winning level n unlocks level n + 1
+	if(PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels) < StaticVariables.currentLevel + 1)
+		PlayerPrefs.SetInt(GameEnumCars.UnlockedLevels, StaticVariables.currentLevel + 1);
 
 	Application.LoadLevel("LevelWin");
 }

@@ -12,6 +12,7 @@ public class GroundedCar : MonoBehaviour {
 	void Start()
 	{
 		GroundedVehicle = this;
+		StaticVariables._toppled = false;
 	}
 	
 		void Update()
@@ -21,16 +22,19 @@ public class GroundedCar : MonoBehaviour {
 	void OnTriggerEnter(Collider TrigGrounded)
 	{
 		isGrounded = true;
+		StaticVariables._toppled = !isGrounded;
 	}
 
 	void OnTriggerStay(Collider TrigGrounded)
 	{
 		isGrounded = true;
+		StaticVariables._toppled = !isGrounded;
 	}
 
 	void OnTriggerExit(Collider TrigAir)
 	{
 		// Leaving any single collider clears the flag, even if another is still overlapping.
 		isGrounded = false;
+		StaticVariables._toppled = !isGrounded;
 	}
 }

@@ -112,6 +112,9 @@ public class IntroManager : MonoBehaviour {
 					fall = true;
 
 					print("No More isKinematic");
+					StartCoroutine(BeginnerDrop(0));
+					StartCoroutine(AdvanceDrop(0.2f));
+					StartCoroutine(ExtremeDrop(0.4f));
 				}
 
 		if(fall)											// Condition for the typical one time execution
