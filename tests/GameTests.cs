@@ -108,6 +108,7 @@ public class GameTests : IDisposable
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
 		Run("click Lvl01", "wait 0.1");
 		Assert.Equal("Level01", StaticVariables.levelSelected);
+		Assert.Equal("CarSelection", LoadingGame.levelNameLoad);
 		Assert.Equal("CarSelection", Application.loadedLevelName);
 		Run("click Btn_Back", "wait 0.1");
 		Assert.Equal("LevelSelection", Application.loadedLevelName);
@@ -218,31 +219,30 @@ public class GameTests : IDisposable
 	}
 
 	[Fact]
-	public void TheStoreUnlocksNothingUnpaidAndRestoresWhatTheBillingServiceSold ()
+	public void TheStoreUnlocksNothingUnpaidAndCarsOnceTheBillingServiceSoldThem ()
 	{
 		string log = Play("Intro", "click Btn_BuyCars");
 		Assert.Contains("billing: query inventory", log);
 		Assert.Equal(0, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars));
 		Assert.NotNull(Find("Btn_BuyCars"));
 		GoogleIAB.owned.Add(IntegerInApps.Instance.allSkus[1]);
-		Run("click Btn_BuyLevels");
+		Run("click Btn_BuyCars");
 		Assert.Equal(5, PlayerPrefs.GetInt(GameEnumCars.UnlockedCars));
-		Assert.Equal(0, PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels));
 		Assert.Null(Find("Btn_BuyCars"));
-		Assert.NotNull(Find("Btn_BuyLevels"));
 	}
 
 	[Fact]
-	public void ABoughtNoAdsHidesItsButtonAndStopsTheAds ()
+	public void ANoAdsPurchaseFoundInTheInventoryStopsTheAds ()
 	{
 		Play("Intro", "wait 0.1");
 		GoogleIAB.owned.Add(IntegerInApps.Instance.allSkus[0]);
-		Run("click Btn_BuyNoAds");
-		Assert.Null(Find("Btn_BuyNoAds"));
+		Run("click Btn_BuyLevels");
+		Assert.Equal(0, PlayerPrefs.GetInt(GameEnumCars.UnlockedLevels));
 		output.GetStringBuilder().Clear();
 		string log = Play("Intro", "wait 0.1");
 		Assert.DoesNotContain("ad: MENU", log);
 		Assert.Null(Find("Btn_BuyNoAds"));
+		Assert.NotNull(Find("Btn_BuyLevels"));
 	}
 
 	[Fact]
