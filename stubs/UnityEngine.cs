@@ -284,7 +284,7 @@ namespace UnityEngine
 
 		public static Quaternion Slerp (Quaternion a, Quaternion b, float t)
 		{
-			t = Math.Max(0, Math.Min(1, t));
+			t = Math.Clamp(t, 0, 1);
 			float dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w, sign = dot < 0 ? -1 : 1;
 			double angle = Math.Acos(Math.Min(1, dot * sign));
 			float sa = 1 - t, sb = t * sign;
@@ -319,7 +319,7 @@ namespace UnityEngine
 			return length - Math.Abs(t < 0 ? t + length : t - length);
 		}
 
-		public static float Lerp (float a, float b, float t) { return a + (b - a) * Math.Max(0, Math.Min(1, t)); }
+		public static float Lerp (float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0, 1); }
 	}
 
 	// Scaled time: the host's frames advance it by their length times timeScale
