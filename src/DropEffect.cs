@@ -11,8 +11,9 @@ public class DropEffect : MonoBehaviour {
 		DustEffect.SetActive(false);
 	}
 	
-	// Update is called once per frame
+	// Update starts the shadow's fade once, then turns itself off
 	void Update () {
 		iTween.FadeTo(shadow.gameObject, iTween.Hash("alpha",1,"delay",delay,"time",2));
+		enabled = false;
 	}
 }

@@ -168,7 +168,8 @@ namespace UnityEngine
 		}
 	}
 
-	public class Behaviour : Component { }
+	// A disabled script gets no Start, Update or OnGUI
+	public class Behaviour : Component { public bool enabled = true; }
 
 	public class MonoBehaviour : Behaviour
 	{
@@ -539,7 +540,7 @@ namespace UnityEngine
 		static void Each (string method, Func<Component, bool> due)
 		{
 			foreach (Component c in scene.ToArray().SelectMany(g => g.components.ToArray()))
-				if (c.live && due(c)) c.Call(method);
+				if (c.live && (c as Behaviour)?.enabled != false && due(c)) c.Call(method);
 		}
 
 		// Puts the named object, or an OnGUI button's label, under the pointer and releases the button

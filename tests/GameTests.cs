@@ -64,6 +64,7 @@ public class GameTests : IDisposable
 		Assert.Equal(0.5, Find("Title_Cars").guiTexture.color.a, 3);
 		Assert.Equal(0.09, Find("Btn_Extreme").transform.position.x, 3);
 		Assert.Equal(0.825, Find("Btn_MoreGames").transform.position.x, 3);
+		Assert.Null(Find("BeginnerShadow").GetComponent<iTween>());
 	}
 
 	[Theory]
