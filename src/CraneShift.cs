@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class CraneShift : MonoBehaviour {
 
-	float tempx;
+	float startX;
 	float Distance = 5;
 	bool lvl13;
 	// Use this for initialization
 	void  Start (){
-		tempx = transform.position.x;
+		startX = transform.position.x;
 		if(Application.loadedLevelName == "Level13"){
 			lvl13=true;
 		}else{
@@ -21,18 +21,18 @@ public class CraneShift : MonoBehaviour {
 			if(gameObject.tag == "CraneOpp"){
 				Distance = 20 - Mathf.PingPong (Time.time * 5, 20);		//For duable left right moment.
 				Vector3 temp = gameObject.transform.position;
-				temp.x = Distance + tempx;
+				temp.x = Distance + startX;
 				gameObject.transform.position = temp;
 			}else{
 				Distance = Mathf.PingPong (Time.time * 5, 20);		//For duable left right moment.
 				Vector3 temp = gameObject.transform.position;
-				temp.x = Distance + tempx;
+				temp.x = Distance + startX;
 				gameObject.transform.position = temp;
 			}
 		}else{
 		Distance = Mathf.PingPong (Time.time * 5, 10);		//For duable left right moment.
 		Vector3 temp = gameObject.transform.position;
-		temp.x = Distance + tempx;
+		temp.x = Distance + startX;
 		gameObject.transform.position = temp;
 		}
 	}

@@ -13,17 +13,17 @@ public class Crash : MonoBehaviour {
 		
 	}
 	
-	void OnCollisionEnter(Collision Crash)
+	void OnCollisionEnter(Collision collision)
 	{
-		if(Crash.relativeVelocity.magnitude >15){
+		if(collision.relativeVelocity.magnitude >15){
 		}
-		if (Crash.gameObject.tag == "obstacle") 
+		if (collision.gameObject.tag == "obstacle") 
 		{
 			print("Smoke");
 			GameManager.gameManager.Crash(explosionDamage);
 		}
 		
-		if (Crash.gameObject.tag == "ExplosionArea") 
+		if (collision.gameObject.tag == "ExplosionArea") 
 		{
 			print("Explosion");
 			explosionDamage=true;

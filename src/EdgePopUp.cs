@@ -12,10 +12,10 @@ public class EdgePopUp : MonoBehaviour {
 		
 	}
 	
-	void OnTriggerEnter (Collider edgePOP) 
+	void OnTriggerEnter (Collider other) 
 	{ 
 		
-		if (edgePOP.gameObject.tag == "Player")
+		if (other.gameObject.tag == "Player")
 		{
 			edgePopUp.gameObject.SetActive(true);
 			iTween.FadeTo(edgePopUp.gameObject, iTween.Hash("alpha",0,"delay",6,"time",1));
