@@ -103,8 +103,7 @@ public class GameManager : MonoBehaviour
 		levelname = Application.loadedLevelName;
 		// Scene names must start with five characters followed by a number, e.g. "Level07" gives
 		// 7; any other name makes int.Parse throw.
-		string _level = levelname.Substring(5);
-		StaticVariables.currentLevel = int.Parse(_level);
+		StaticVariables.currentLevel = int.Parse(levelname.Substring(5));
 
 		crashedCar = false;
 

@@ -7,7 +7,7 @@ public class LabelMotion : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		initialPosi =(Vector2) gameObject.transform.position;
+		initialPosi = gameObject.transform.position;
 		topPosi = new Vector3(gameObject.transform.position.x, gameObject.transform.position.y + 2f, gameObject.transform.position.z);
 	}
 	

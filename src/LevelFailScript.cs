@@ -31,14 +31,14 @@ public class LevelFailScript : MonoBehaviour {
 		                                             "delay",0, "time", 1,
 		                                             "easetype", iTween.EaseType.easeInOutElastic));
 
-		// The name is passed as a string, so renaming lvelfailAdd breaks this call without any
+		// The name is passed as a string, so renaming levelFailAd breaks this call without any
 		// error at build time.
-		Invoke("lvelfailAdd", 2);
+		Invoke("levelFailAd", 2);
 
 		PromiseAdsManager.Instance.ShowAd(GameState.LEVEL_FAIL);
 	}
 
-	void lvelfailAdd()
+	void levelFailAd()
 	{
 		if(Application.platform == RuntimePlatform.Android)
 		{
